@@ -99,12 +99,13 @@ public class BikeCustomize : MonoBehaviour
             bikeBodyObj [i].GetComponent<Renderer> ().material = bikeMats [PlayerPrefs.GetInt (colorSaved + bikeIndex)];
         }
 		//set saved element on selectd color indicator
-		selectedColorIcon.transform.position = colorImgs [PlayerPrefs.GetInt (savedColorNum + prevColorIndex)].gameObject.transform.position;
+		selectedColorIcon.transform.position = colorImgs [PlayerPrefs.GetInt (savedColorNum + bikeIndex)].gameObject.transform.position;
 		Debug.Log ("saved speed value::" + bikeIndex+" "+PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex));
     }
 	/// <summary>
-	/// Seeds each saved stat from its initial value until that stat has been bought once, then
-	/// redraws text, buttons and bars from the saved values.
+	/// Seeds each saved stat from its initial value until that stat has been bought once, after
+	/// which the saved value becomes the one that upgrades build on; then redraws text, buttons
+	/// and bars from the saved values.
 	/// </summary>
 	public void SetInitBikeSpecifications()
 	{
@@ -113,25 +114,25 @@ public class BikeCustomize : MonoBehaviour
 		if (PlayerPrefs.GetInt (bikeSpeedSpecsChanged + bikeIndex) == 0) {
 			PlayerPrefs.SetFloat (bikeSpeedVal + bikeIndex, initialSpeedVal);
 		} else {
-			PlayerPrefs.SetFloat (bikeSpeedVal + bikeIndex, PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex));
+			initialSpeedVal = PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex);
 		}
 		//bike handling values
 		if (PlayerPrefs.GetInt (bikeHandlingSpecsChanged + bikeIndex) == 0) {
 			PlayerPrefs.SetFloat (bikeHandlingVal + bikeIndex, initialHandlingVal);
 		} else {
-			PlayerPrefs.SetFloat (bikeHandlingVal + bikeIndex, PlayerPrefs.GetFloat(bikeHandlingVal+bikeIndex));
+			initialHandlingVal = PlayerPrefs.GetFloat (bikeHandlingVal + bikeIndex);
 		}
 		//bike brake
 		if (PlayerPrefs.GetInt (bikeBrakeSpecsChanged + bikeIndex) == 0) {
 			PlayerPrefs.SetFloat (bikeBrakeVal + bikeIndex, initialBrakeVal);
 		} else {
-			PlayerPrefs.SetFloat (bikeBrakeVal + bikeIndex, PlayerPrefs.GetFloat (bikeBrakeVal + bikeIndex));
+			initialBrakeVal = PlayerPrefs.GetFloat (bikeBrakeVal + bikeIndex);
 		}
 		//bike nitro values
 		if (PlayerPrefs.GetInt (bikeNitroSpecsChanged + bikeIndex) == 0) {
 			PlayerPrefs.SetFloat (bikeNitroVal + bikeIndex, initialNitroVal);
 		} else {
-			PlayerPrefs.SetFloat (bikeNitroVal + bikeIndex,PlayerPrefs.GetFloat(bikeNitroVal+bikeIndex) );
+			initialNitroVal = PlayerPrefs.GetFloat (bikeNitroVal + bikeIndex);
 		}
 		//set ui values
 		speedValTxt.text = string.Empty + (PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex));

@@ -24,7 +24,8 @@ public class Daynightmodeselection : MonoBehaviour {
 
 	public void Daynightpopup()
 	{
-
+		this.gameObject.SetActive (true);
+		Setanim.SetTrigger("Setin");
 	}
 
 	public void DaynightpopDown()
