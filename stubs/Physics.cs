@@ -114,18 +114,16 @@ namespace UnityEngine
 				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				body.transform.position = body.transform.position + v * dt;
 			}
-			var boxes = Boxes();
+			var boxes = Boxes().Select(b => (box: b, body: b.attachedRigidbody, bounds: b.Bounds())).ToList();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			var events = new List<(BoxCollider, BoxCollider, Vector3)>();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					BoxCollider a = boxes[i], b = boxes[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+					var (a, ra, (amin, amax)) = boxes[i];
+					var (b, rb, (bmin, bmax)) = boxes[j];
 					if ((ra == null && rb == null) || ra == rb || ignored[a.gameObject.layer, b.gameObject.layer]) continue;
 					if (!a.isTrigger && !b.isTrigger && (ra == null || ra.isKinematic) && (rb == null || rb.isKinematic)) continue;
-					var (amin, amax) = a.Bounds();
-					var (bmin, bmax) = b.Bounds();
 					if (!(amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z)) continue;
 					now.Add((a, b));
 					if (!touching.Contains((a, b)) && !touching.Contains((b, a)))
