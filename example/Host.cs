@@ -72,7 +72,7 @@ public static class Host
 		var parameters = method.GetParameters();
 		object[] values = parameters.Length == 0 ? null
 			: new[] { Convert.ChangeType(words.Length > 1 ? words[1] : "", parameters[0].ParameterType, CultureInfo.InvariantCulture) };
-		EventSystem.current.currentSelectedGameObject = GameObject.Find(argument) ?? script.gameObject;
+		EventSystem.current.currentSelectedGameObject = GameObject.Find(name[1] + (words.Length > 1 ? " " + words[1] : "")) ?? script.gameObject;
 		try { method.Invoke(target, values); }
 		catch (TargetInvocationException e) { Engine.Exceptions.Add(e.InnerException); }
 	}

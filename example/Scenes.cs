@@ -102,7 +102,7 @@ public static class Scenes
 		buttons.bikeCustomizeObj = new GameObject[9];
 		for (int i = 0; i < 9; i++)
 		{
-			buttons.bikeCustomizeObj[i] = Make("Customize" + (i + 1), garage.gameObject, i == 0);
+			var panel = buttons.bikeCustomizeObj[i] = Make("Customize" + (i + 1), garage.gameObject, i == 0);
 			var bike = garage.myBikes[i] = Make("Bike" + (i + 1), garage.gameObject, i == 0);
 			var swing = bike.AddComponent<BikeRotateUpg>();
 			swing.speed = 3;
@@ -111,6 +111,7 @@ public static class Scenes
 			spec.bikeIndex = i;
 			spec.bikeBodyObj = new[] { Add<MeshRenderer>("Body", bike).gameObject };
 			spec.colorImgs = colours;
+			spec.selectedColorIcon = Add<Image>("selectedColorIcon", panel);
 			spec.colorCost = 100;
 			spec.upgSpeedCost = 200;
 			spec.upgHandlingCost = spec.upgBrakeCost = 150;
@@ -155,6 +156,7 @@ public static class Scenes
 		Box(booster, new Vector3(2, 1, 2), true, "Booster");
 		booster.AddComponent<Rigidbody>();
 		Fill(booster.AddComponent<Checkbooster>());
+		booster.AddComponent<RotateScript>();
 		Resources.Add("Booster", booster);
 		Resources.Add("Checkpoint", Box(Make("Checkpoint", position: Vector3.up), new Vector3(14, 2, 2), true, "Checkpoint").gameObject);
 		Resources.Add("MultiplayerCheckpoint", Box(Make("MultiplayerCheckpoint", position: Vector3.up), new Vector3(14, 2, 2), true, "Multiplayercheckpoint").gameObject);
@@ -176,6 +178,9 @@ public static class Scenes
 		var follow = Make("Camera").AddComponent<Camfollow>();
 		follow.Player = spawn;
 		Fill(follow)._Camobj.gameObject.AddComponent<S_CameraShake>();
+		var minimap = Make("Minimapcamera").AddComponent<Followcam>();
+		minimap.Playeobj = follow.gameObject;
+		minimap.Height = 30;
 
 		var ui = Make("UI").AddComponent<UIcontrol>();
 		// A serialized private field in the inspector: the road whose materials the world curve bends.
@@ -230,7 +235,7 @@ public static class Scenes
 
 		var traffic = Make("AIvehilcecontrol").AddComponent<AIvehilcecontrol>();
 		traffic.Playerobj = spawn;
-		Fill(traffic);
+		Fill(traffic).gameObject.AddComponent<AI_RandomCreate>();
 	}
 
 	/// <summary>A garage bike for the race: the player's (Gamecontrol) or an AI rider's (AIcontrol).</summary>
@@ -240,7 +245,6 @@ public static class Scenes
 		bike.AddComponent<Rigidbody>();
 		bike.AddComponent<BoxCollider>().size = new Vector3(1, 1, 2);
 		var chassis = Add<Animator>("Chasisobj", bike).gameObject;
-		MonoBehaviour rider;
 		if (player)
 		{
 			var control = bike.AddComponent<Gamecontrol>();
@@ -249,7 +253,7 @@ public static class Scenes
 			control.Chasisobj = chassis;
 			control.Fpsviewobj = Make("Fpsviewobj", bike, position: new Vector3(0, 1.2f, 0.3f));
 			control.Fpsviewpos = new Vector3(0, -0.2f, 0);
-			rider = Fill(control);
+			Fill(control);
 			foreach (var effect in control.Coineffect) Hiding(effect, 1f);
 			control.Shieldobj.SetActive(false);
 		}
@@ -261,7 +265,7 @@ public static class Scenes
 			control.RaycastForward = Make("RaycastForward", bike, position: new Vector3(0, 0, 1.2f));
 			control.RaycastLeft = Make("RaycastLeft", bike, position: new Vector3(-1, 0, 1.2f));
 			control.RaycastRight = Make("RaycastRight", bike, position: new Vector3(1, 0, 1.2f));
-			rider = Fill(control);
+			Fill(control);
 			control.Shieldobj = Make("Shieldobj", bike, false);
 		}
 		return bike;
