@@ -219,7 +219,7 @@ public static class Scenes
 		ui.Multiplayertargetdistance = Enumerable.Range(0, 26).Select(i => 400 + 40 * i).ToArray();
 		ui.Allmissions = Enumerable.Range(0, 15).Select(i => new UIcontrol.Missiondata
 		{
-			Currentmissintype = (UIcontrol.Missiondata.Missiontype)(i % 5),
+			Currentmissintype = (UIcontrol.Missiondata.Missiontype)((i + 1) % 5),
 			Missiontime = 60 + 10 * i,
 			Cointargetvalue = 5 + i,
 			Distancevalue = 300 + 20 * i,

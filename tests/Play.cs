@@ -43,6 +43,7 @@ public abstract class Play : IDisposable
 		if (AdManager.instance) UnityEngine.Object.Destroy(AdManager.instance.gameObject);
 		Time.timeScale = 1;
 		Input.acceleration = Vector3.zero;
+		Input.SetAxis("Horizontal", 0);
 		Scenes.Register();
 		SceneManager.LoadScene("Menu");
 		Engine.LoadPending();
