@@ -126,21 +126,23 @@ public class MenuJobs : Play
 	public void Paint_previews_and_buys_a_colour_only_with_enough_coins()
 	{
 		Upgradepage.Addcash(150);
-		Do("click Upgradepage.Upgradeup", "wait 0.1", "click BikeCustomizeButtonEvents.ChangeColorButtonClickEvents 2");
+		PlayerPrefs.SetString(Upgradepage.Bikesunlocked, "110000000");
+		Do("click Upgradepage.Upgradeup", "wait 0.1", "click Upgradepage.Nextbike", "wait 0.1", "click BikeCustomizeButtonEvents.ChangeColorButtonClickEvents 2");
 		var bike = Find<BikeCustomize>();
+		Assert.Equal(1, bike.bikeIndex);
 		Assert.Same(bike.bikeMats[2], bike.bikeBodyObj[0].GetComponent<Renderer>().material);
 		Assert.Equal(120f, bike.selectedColorIcon.transform.position.x);
 		Do("click BikeCustomizeButtonEvents.ColorsBuyBtnClicked 2");
-		Assert.Equal(2, PlayerPrefs.GetInt(BikeCustomize.colorSaved + 0));
+		Assert.Equal(2, PlayerPrefs.GetInt(BikeCustomize.colorSaved + 1));
 		Assert.Equal("50", Shown("Coinstext"));
 		Assert.False(bike.colorBuyBtn.gameObject.activeSelf);
 
 		Do("click BikeCustomizeButtonEvents.ChangeColorButtonClickEvents 4", "click BikeCustomizeButtonEvents.ColorsBuyBtnClicked 4");
-		Assert.Equal(2, PlayerPrefs.GetInt(BikeCustomize.colorSaved + 0));
+		Assert.Equal(2, PlayerPrefs.GetInt(BikeCustomize.colorSaved + 1));
 		Assert.Equal(50, Upgradepage.CheckCash());
 
 		Restart();
-		Do("click Upgradepage.Upgradeup", "wait 0.1");
+		Do("click Upgradepage.Upgradeup", "click Upgradepage.Nextbike", "wait 0.1");
 		bike = Find<BikeCustomize>();
 		Assert.Same(bike.bikeMats[2], bike.bikeBodyObj[0].GetComponent<Renderer>().material);
 		Assert.Equal(120f, bike.selectedColorIcon.transform.position.x);
