@@ -97,6 +97,5 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Data.Ints[key] = value; Save(); }
 		public static void SetFloat(string key, float value) { Data.Floats[key] = value; Save(); }
 		public static void SetString(string key, string value) { Data.Strings[key] = value; Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
 	}
 }

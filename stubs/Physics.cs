@@ -49,14 +49,11 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public Transform transform => (collider.attachedRigidbody as Component ?? collider).transform;
-		public GameObject gameObject => transform.gameObject;
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform => collider == null ? null : (collider.attachedRigidbody as Component ?? collider).transform;
 	}
 
@@ -87,7 +84,7 @@ namespace UnityEngine
 				if (!Slab(origin.x, d.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, d.y, min.y, max.y, ref near, ref far)
 					|| !Slab(origin.z, d.z, min.z, max.z, ref near, ref far) || near >= best) continue;
 				best = near;
-				hit = new RaycastHit { collider = box, point = origin + d * near, distance = near };
+				hit = new RaycastHit { collider = box };
 			}
 			return hit.collider != null;
 		}
