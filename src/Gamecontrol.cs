@@ -264,9 +264,9 @@ public class Gamecontrol : MonoBehaviour
         {
             Chasisobj.transform.rotation = Quaternion.Lerp(Chasisobj.transform.rotation, Quaternion.Euler(0f, 0f, 0f), 3.5f * Time.deltaTime);
         }
-        if(!Boosterclicked)
+        if(!(Boosterclicked && Boostercount > 0))
         {
-            // The clamp is skipped while boosting so speed can exceed Maxspeed.
+            // The clamp is skipped while a boost runs (bar above 0) so speed can exceed Maxspeed.
             speed = Mathf.Clamp(speed, 5f, Maxspeed);
         }
        

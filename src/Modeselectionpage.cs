@@ -24,6 +24,7 @@ public class Modeselectionpage : MonoBehaviour {
 		Setanim.SetTrigger ("Setin");
 		Menupage.IsFromChallengespage = false;
 		Menupage.IsFromDayNightmodepage = false;
+		Menupage.Isfrommodeselection = false;
 		Menupage.Missionmode = false;
 		Menupage.IsMultiplayer = false;
 		MultiplayerPage.isTwoPlayer = false;

@@ -81,6 +81,29 @@ public class Rules : Play
 	}
 
 	[Fact]
+	public void A_single_race_after_a_challenge_comes_back_to_the_day_night_page_alone()
+	{
+		PlayerPrefs.SetInt(UIcontrol.help, 1);
+		Do("click Modeselectionpage.ShowChallengeselection", "wait 1", "click Missionselectionpage.Challengeclicked 0", "wait 1",
+			"click Upgradepage.Playgame", "wait 0.2", "click UIcontrol.Nextbuttonclicked", "wait 2");
+		Assert.True(Open("Modeselectionpage"));
+		Do("click Modeselectionpage.SinglePlayerbtnClicked", "wait 1", "click Daynightmodeselection.Onewayclicked false", "wait 1",
+			"click Upgradepage.Playgame", "wait 0.2", "click UIcontrol.Nextbuttonclicked", "wait 2");
+		Assert.True(Open("Daynightmodeselection"));
+		Assert.False(Open("Modeselectionpage"));
+	}
+
+	[Fact]
+	public void Nitro_with_an_empty_bar_keeps_the_top_speed()
+	{
+		Race();
+		EmptyRoad();
+		Do("wait 5.5", "click UIcontrol.Accelnow", "wait 2", "click UIcontrol.BoosterClicked", "wait 1");
+		Assert.Equal(0f, Rider.Boostercount);
+		Assert.Equal(Rider.Maxspeed, Rider.speed);
+	}
+
+	[Fact]
 	public void More_traffic_shortens_the_spawn_gap_down_to_its_floor()
 	{
 		Race();
