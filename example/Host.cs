@@ -54,16 +54,21 @@ public static class Host
 		foreach (var e in Engine.Exceptions.Skip(errors)) output.WriteLine("error: " + e.Message);
 	}
 
-	/// <summary>As a UI button's OnClick: a public method of the scene's script of that type (or of
-	/// its object, such as SetActive), with the pressed button as the selected object.</summary>
+	/// <summary>As a UI button's OnClick: a public instance method of the scene's game script
+	/// (src/) of that type (or of its object, such as SetActive), with the pressed button as the
+	/// selected object.</summary>
 	static void Click(string argument, TextWriter output)
 	{
 		var words = argument.Split(' ', 2);
 		var name = words[0].Split('.');
-		var script = Engine.FindAll<Component>().Where(c => c.GetType().Name == name[0])
+		var game = typeof(Menupage).Assembly;
+		var script = Engine.FindAll<Component>().Where(c => c.GetType().Name == name[0] && c.GetType().Assembly == game)
 			.OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).FirstOrDefault();
 		object target = script;
-		var method = name.Length < 2 || script == null ? null : script.GetType().GetMethod(name[1]) ?? (target = script.gameObject).GetType().GetMethod(name[1]);
+		const BindingFlags button = BindingFlags.Public | BindingFlags.Instance;
+		var method = name.Length < 2 || script == null ? null
+			: script.GetType().GetMethods(button).FirstOrDefault(m => m.Name == name[1] && m.DeclaringType.Assembly == game)
+				?? (target = script.gameObject).GetType().GetMethod(name[1], button);
 		if (method == null)
 		{
 			output.WriteLine("no such button: " + words[0]);
@@ -81,6 +86,7 @@ public static class Host
 	{
 		output.WriteLine("scene: " + Engine.SceneName);
 		output.WriteLine("open: " + string.Join(", ", Engine.Roots.Where(g => g.activeSelf).Select(g => g.name)));
+		output.WriteLine("requests: " + (AdManager.instance ? string.Join(", ", AdManager.instance.Requests) : ""));
 		foreach (var text in Engine.FindAll<Text>().Where(t => t.gameObject.activeInHierarchy))
 			output.WriteLine(text.name + ": " + text.text + Colours(text));
 	}

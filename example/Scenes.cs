@@ -90,6 +90,7 @@ public static class Scenes
 		var missions = Make("Missionselectionpage").AddComponent<Missionselectionpage>();
 		missions.Totallocks = Enumerable.Range(0, 15).Select(i => Make("Lock" + i, missions.gameObject)).ToList();
 		Fill(missions).Unlockallchallenges.AddComponent<Checkunlockbutton>()._Currentbuttonstatus = Checkunlockbutton.Buttonstats.unlockallchallenges;
+		Add<Text>("Unlockallchallengestext", missions.Unlockallchallenges).text = "UNLOCK ALL CHALLENGES";
 		var multi = Fill(Make("MultiplayerPage").AddComponent<MultiplayerPage>());
 		Fill(Make("Settingspage").AddComponent<Settingspage>());
 		Fill(Make("Profilepage").AddComponent<Profilepage>()).Validationtext.text = "Name should contain more than 3 letters";
@@ -127,7 +128,7 @@ public static class Scenes
 			Fill(spec);
 		}
 		Fill(garage);
-		Add<Checkunlockbutton>("Unlockallbikes", garage.gameObject);
+		Add<Text>("Unlockallbikestext", Add<Checkunlockbutton>("Unlockallbikes", garage.gameObject).gameObject).text = "UNLOCK ALL BIKES";
 
 		var badge = Make("Offerbadge");
 		badge.AddComponent<Button>();
@@ -220,11 +221,11 @@ public static class Scenes
 		ui.Allmissions = Enumerable.Range(0, 15).Select(i => new UIcontrol.Missiondata
 		{
 			Currentmissintype = (UIcontrol.Missiondata.Missiontype)((i + 1) % 5),
-			Missiontime = 60 + 10 * i,
+			Missiontime = 19 + 3 * i / 2,
 			Cointargetvalue = 5 + i,
-			Distancevalue = 300 + 20 * i,
+			Distancevalue = 200 + 20 * i,
 			Overtakevalue = 1 + i / 5,
-			Checkpointdistance = 300 + 20 * i,
+			Checkpointdistance = 200 + 20 * i,
 			Boostervalue = 1 + i / 5,
 			Missionrewardvalue = 100 + 50 * i,
 		}).ToArray();
@@ -271,8 +272,8 @@ public static class Scenes
 		return bike;
 	}
 
-	/// <summary>A traffic vehicle: the car (first child) with an overtake trigger behind it; from
-	/// Vehicle8 on they are heavy.</summary>
+	/// <summary>A traffic vehicle: the car (first child) with an overtake trigger across it, wider
+	/// than the car, so passing it counts; from Vehicle8 on they are heavy.</summary>
 	static GameObject Vehicle(int n)
 	{
 		var root = Make("Vehicle" + n);
@@ -281,7 +282,7 @@ public static class Scenes
 		car.AddComponent<Rigidbody>();
 		Box(car, new Vector3(2, 1.6f, 4), false, "AI");
 		var mover = car.AddComponent<MovingAICar>();
-		mover.Bodyobj = Box(Make(n >= 8 ? "OvertakeHeavy" : "Overtake", car, position: new Vector3(0, 0, -3)), new Vector3(6, 2, 1), true, "Scoretrigger").gameObject;
+		mover.Bodyobj = Box(Make(n >= 8 ? "OvertakeHeavy" : "Overtake", car), new Vector3(6, 2, 1), true, "Scoretrigger").gameObject;
 		mover.speed = 12 + n;
 		return root;
 	}

@@ -10,9 +10,7 @@ namespace UnityEngine
 {
 	public class Animator : Behaviour
 	{
-		/// <summary>Every trigger set, oldest first.</summary>
-		public readonly List<string> Triggers = new List<string>();
-		public void SetTrigger(string name) => Triggers.Add(name);
+		public void SetTrigger(string name) { }
 		public void Rebind() { }
 	}
 

@@ -40,6 +40,13 @@ namespace UnityEngine
 			Vector3 half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
 			return (p - half, p + half);
 		}
+
+		/// <summary>A box scaled to nothing meets nothing.</summary>
+		internal bool HasVolume()
+		{
+			var (min, max) = Bounds();
+			return max.x > min.x && max.y > min.y && max.z > min.z;
+		}
 	}
 
 	public struct ContactPoint { public Vector3 point; }
@@ -68,7 +75,7 @@ namespace UnityEngine
 		internal static void Reset() => touching.Clear();
 
 		static List<BoxCollider> Boxes() =>
-			Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(b => b.enabled).ToList();
+			Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(b => b.enabled && b.HasVolume()).ToList();
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
@@ -79,7 +86,7 @@ namespace UnityEngine
 			foreach (var box in Boxes())
 			{
 				var (min, max) = box.Bounds();
-				if (Inside(origin, min, max) || max.x <= min.x || max.y <= min.y || max.z <= min.z) continue;
+				if (Inside(origin, min, max)) continue;
 				float near = 0, far = maxDistance;
 				if (!Slab(origin.x, d.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, d.y, min.y, max.y, ref near, ref far)
 					|| !Slab(origin.z, d.z, min.z, max.z, ref near, ref far) || near >= best) continue;

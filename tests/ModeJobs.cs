@@ -27,9 +27,9 @@ public class ModeJobs : Play
 		Assert.Equal("Travel 400Mts Distance", Shown("MissionText"));
 		Do("click UIcontrol.StartMission", "wait 6.5");
 		Assert.Equal(1, Ui.Missiontype);
-		Assert.Equal("TRAVEL 300 DISTANCE", Shown("MissionText"));
-		Assert.Equal("0:59", Shown("Missiontimershowtext"));
-		Finish(1204);
+		Assert.Equal("TRAVEL 200 DISTANCE", Shown("MissionText"));
+		Assert.Equal("0:18", Shown("Missiontimershowtext"));
+		Finish(804);
 		Assert.Equal("MISSION COMPLETED!", Shown("MissionText"));
 		Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Totalchallengesunlocked));
 		Assert.Equal(100, Gamecontrol.Collectedcoins);
@@ -40,7 +40,7 @@ public class ModeJobs : Play
 		Do("click UIcontrol.Nextbuttonclicked", "wait 1");
 		Mission(0);
 		Do("click UIcontrol.StartMission", "wait 7");
-		Finish(1204);
+		Finish(804);
 		Assert.Equal("MISSION COMPLETED!", Shown("MissionText"));
 		Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Totalchallengesunlocked));
 		Assert.Equal(0, Gamecontrol.Collectedcoins);
@@ -81,16 +81,25 @@ public class ModeJobs : Play
 	}
 
 	[Fact]
-	public void Mission_time_running_out_stops_the_game()
+	public void Mission_time_runs_out_on_an_idle_rider_before_the_AI_rider_arrives_but_not_at_top_speed()
 	{
 		Mission(0);
 		Do("click UIcontrol.StartMission");
-		Ui.Missiontimervalue = 2;
-		Do("wait 6.5");
+		EmptyRoad();
+		Do("wait 23.9");
 		Assert.False(Gamecontrol.Gamestopnow);
-		Do("wait 1");
+		Do("wait 0.2");
 		Assert.True(Gamecontrol.Gamestopnow && Ui.Resumpageset.activeSelf && Ui.Timerstopped);
+		Assert.Equal(0, Ui.Playerpostion);
 		Assert.Equal(1, PlayerPrefs.GetInt(Upgradepage.Totalchallengesunlocked));
+
+		Restart();
+		Mission(0);
+		Do("click UIcontrol.StartMission", "click UIcontrol.Accelnow");
+		EmptyRoad();
+		Do("wait 24.5");
+		Assert.False(Ui.Timerstopped);
+		Assert.Equal(2, PlayerPrefs.GetInt(Upgradepage.Totalchallengesunlocked));
 	}
 
 	static void Multiplayer(string versus)

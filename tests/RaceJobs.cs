@@ -127,7 +127,7 @@ public class RaceJobs : Play
 		Assert.False(booster.activeSelf);
 
 		var car = Engine.FindAll<MovingAICar>().First(c => c.gameObject.activeInHierarchy);
-		car.transform.position = Rider.transform.position + new Vector3(3, 0.2f, 4);
+		car.transform.position = Rider.transform.position + new Vector3(3, 0.2f, 2);
 		Do("wait 0.04");
 		Assert.False(car.Bodyobj.activeSelf);
 		Assert.Equal(1, Ui.Overtakenvehiclecount);
