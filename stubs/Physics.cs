@@ -40,13 +40,6 @@ namespace UnityEngine
 			Vector3 half = new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)) / 2;
 			return (p - half, p + half);
 		}
-
-		/// <summary>A box scaled to nothing meets nothing.</summary>
-		internal bool HasVolume()
-		{
-			var (min, max) = Bounds();
-			return max.x > min.x && max.y > min.y && max.z > min.z;
-		}
 	}
 
 	public struct ContactPoint { public Vector3 point; }
@@ -74,8 +67,10 @@ namespace UnityEngine
 
 		internal static void Reset() => touching.Clear();
 
-		static List<BoxCollider> Boxes() =>
-			Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(b => b.enabled && b.HasVolume()).ToList();
+		/// <summary>The enabled boxes with their bounds; a box scaled to nothing meets nothing.</summary>
+		static List<(BoxCollider box, (Vector3 min, Vector3 max) bounds)> Boxes() =>
+			Engine.All.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<BoxCollider>()).Where(b => b.enabled)
+				.Select(b => (box: b, bounds: b.Bounds())).Where(b => b.bounds.max.x > b.bounds.min.x && b.bounds.max.y > b.bounds.min.y && b.bounds.max.z > b.bounds.min.z).ToList();
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance)
 		{
@@ -83,9 +78,8 @@ namespace UnityEngine
 			float best = float.MaxValue, length = direction.magnitude;
 			if (length == 0) return false;
 			Vector3 d = direction / length;
-			foreach (var box in Boxes())
+			foreach (var (box, (min, max)) in Boxes())
 			{
-				var (min, max) = box.Bounds();
 				if (Inside(origin, min, max)) continue;
 				float near = 0, far = maxDistance;
 				if (!Slab(origin.x, d.x, min.x, max.x, ref near, ref far) || !Slab(origin.y, d.y, min.y, max.y, ref near, ref far)
@@ -118,7 +112,7 @@ namespace UnityEngine
 				if ((body.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
 				body.transform.position = body.transform.position + v * dt;
 			}
-			var boxes = Boxes().Select(b => (box: b, body: b.attachedRigidbody, bounds: b.Bounds())).ToList();
+			var boxes = Boxes().Select(b => (b.box, body: b.box.attachedRigidbody, b.bounds)).ToList();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			var events = new List<(BoxCollider, BoxCollider, Vector3)>();
 			for (int i = 0; i < boxes.Count; i++)
