@@ -94,6 +94,7 @@ public class AIcontrol : MonoBehaviour
 		}
 
 		_Bikerigidbody = GetComponent<Rigidbody>();
+		_UIcontrolobj = UIcontrol.Obj;
 
 		Accel = true;
 
@@ -316,6 +317,7 @@ public class AIcontrol : MonoBehaviour
 			// One two-second slow-down per contact with traffic; repeated hits do not stack
 			// timers.
 			if (!Deaccel) {
+				Accel = false;
 				Deaccel = true;
 				Invoke ("Accelarateagain",2);
 			}

@@ -8,8 +8,7 @@ using UnityEngine.UI;
 public class BikeCustomize : MonoBehaviour
 {
     /// <summary>
-    /// Last instance to run Awake wins; button handlers read costs from it, not from the current
-    /// bike.
+    /// Last instance to run Awake wins; the button handlers read costs from the current bike.
     /// </summary>
     public static BikeCustomize _instance;
     public int bikeIndex;

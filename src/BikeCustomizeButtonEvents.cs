@@ -76,7 +76,7 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
         CheckColorsBuyBtn();
         // Loop runs one past the last material, but only i equal to num applies, so num must be a
         // valid material index.
-        for (int i = 0; i <= BikeCustomize._instance.bikeMats.Length; i++)
+        for (int i = 0; i <= currentBike.bikeMats.Length; i++)
         {
             if (num == i)
             {
@@ -89,11 +89,11 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
     }
 
     /// <summary>
-    /// Cost compared is from the static instance, while the charge comes from currentBike.
+    /// Cost compared and charged are both currentBike's.
     /// </summary>
     public void ColorsBuyBtnClicked(int index)
     {
-        if (BikeCustomize._instance.colorCost <= Upgradepage.CheckCash())
+        if (currentBike.colorCost <= Upgradepage.CheckCash())
         {
             currentBike.SaveBikeColor();
             currentBike.SaveBikeColorImg();
@@ -131,7 +131,7 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
 	//bike speed
 	public void UpgradeSpeedBtnClicked(int num)
 	{
-		if (BikeCustomize._instance.upgSpeedCost <= Upgradepage.CheckCash()) {
+		if (currentBike.upgSpeedCost <= Upgradepage.CheckCash()) {
 			currentBike.UpgradeBikeSpeed ();
 		} else {
 			Debug.Log ("load in ap payment page of coins");
@@ -140,7 +140,7 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
 	//bike handling
 	public void UpgradeHandlingBtnClicked(int num)
 	{
-		if (BikeCustomize._instance.upgHandlingCost <= Upgradepage.CheckCash ()) {
+		if (currentBike.upgHandlingCost <= Upgradepage.CheckCash ()) {
 			currentBike.UpgradeBikeHandling ();
 		} else {
 			Debug.Log ("load in ap payment page of coins");
@@ -149,7 +149,7 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
 	//bike brake
 	public void UpgradeBrakeBtnClicked(int num)
 	{
-		if (BikeCustomize._instance.upgBrakeCost <= Upgradepage.CheckCash ()) {
+		if (currentBike.upgBrakeCost <= Upgradepage.CheckCash ()) {
 			currentBike.UpgradeBikeBrake ();
 		} else {
 			Debug.Log ("load in ap payment page of coins");
@@ -158,7 +158,7 @@ public class BikeCustomizeButtonEvents : MonoBehaviour
 	//bike nitro
 	public void UpgradeNitroBtnClicked(int num)
 	{
-		if (BikeCustomize._instance.upgNitroCost <= Upgradepage.CheckCash ()) {
+		if (currentBike.upgNitroCost <= Upgradepage.CheckCash ()) {
 			currentBike.UpgradeBikeNitro ();
 		} else {
 			Debug.Log ("load in ap payment page of coins");

@@ -552,8 +552,8 @@ public class Gamecontrol : MonoBehaviour
             if (value > 6 && count % 10 == 0)
             {
                 PlayplayerSolovoicenow(5);
-                count++;
             }
+            count++;
         }
 		if (col.transform.CompareTag ("Coin"))
         {

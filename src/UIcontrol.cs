@@ -772,27 +772,28 @@ public class UIcontrol : MonoBehaviour {
 
 		if(AdManager.instance)
 		{
+			// The level number reported to the ad manager; Missionnumber stays the mission that
+			// LateUpdate still reads. In single player it is the selected level plus 1.
+			int Levelnumber;
 			if(Menupage.IsMultiplayer)
 			{
-				// Missionnumber is overwritten here and used only as the level number reported to
-				// the ad manager. In single player it becomes the selected level plus 1.
-				Missionnumber = 0;
-				Debug.LogError("mission number is from multiplayer ::"+Missionnumber);
+				Levelnumber = 0;
+				Debug.LogError("mission number is from multiplayer ::"+Levelnumber);
 			}
 			else
 			{
-				Missionnumber = Missionselectionpage.currentLvlNum + 1;
-				Debug.LogError("mission number is from singleplayer::"+Missionnumber);
+				Levelnumber = Missionselectionpage.currentLvlNum + 1;
+				Debug.LogError("mission number is from singleplayer::"+Levelnumber);
 			}
 			
 			if(Challengefailed)
 			{
-				AdManager.instance.RunActions(AdManager.PageType.LF, Missionnumber,Mathf.CeilToInt(Gamecontrol.Travelleddistance));
+				AdManager.instance.RunActions(AdManager.PageType.LF, Levelnumber,Mathf.CeilToInt(Gamecontrol.Travelleddistance));
 				Debug.Log("level fail ad");
 			}
 			else
 			{
-				AdManager.instance.RunActions(AdManager.PageType.LC, Missionnumber,Mathf.CeilToInt(Gamecontrol.Travelleddistance));
+				AdManager.instance.RunActions(AdManager.PageType.LC, Levelnumber,Mathf.CeilToInt(Gamecontrol.Travelleddistance));
 				Debug.Log("level complete ad");
 			}
 		}

@@ -174,6 +174,10 @@ public class MenuJobs : Play
 		Do("click BikeCustomizeButtonEvents.UpgradeNitroBtnClicked 0");
 		Assert.Equal(25f, PlayerPrefs.GetFloat(BikeCustomize.bikeNitroVal + 0));
 		Assert.Equal(200, Upgradepage.CheckCash());
+		Do("click Upgradepage.Nextbike", "wait 0.1", "click Upgradepage.Previousbike");
+		Find<BikeCustomize>().upgHandlingCost = 250;
+		Do("click BikeCustomizeButtonEvents.UpgradeHandlingBtnClicked 0");
+		Assert.Equal(200, Upgradepage.CheckCash());
 	}
 
 	[Fact]

@@ -118,6 +118,16 @@ public class ModeJobs : Play
 		Assert.Equal(Ui.Multiplayertargetdistance[UIcontrol.Missionnumber] * 4f, Ui.Checkpointobj.transform.position.z, 1);
 		Do("click UIcontrol.Accelnow", "wait 8");
 		Assert.True(Ui.AIplayericon1.transform.localPosition.x > 0 && Ui.AIplayericon2.transform.localPosition.x > 0);
+		var first = GameObject.Find("AIPlayer1").GetComponent<AIcontrol>();
+		float speed = first.speed;
+		Engine.FindAll<MovingAICar>().First(c => c.gameObject.activeInHierarchy).transform.position = first.transform.position + new Vector3(0, 0, 2.5f);
+		Do("wait 1");
+		Assert.True(first.speed < speed - 5);
+		first.Boostercount = 50;
+		Do("wait 1.1");
+		first.Enablebooster();
+		Do("wait 0.5");
+		Assert.True(first.IsBooster && first.Boostercount < 50);
 		Assert.EndsWith(" / " + Ui.Multiplayertargetdistance[UIcontrol.Missionnumber], Shown("Ingamedistancetravelled"));
 		Finish(Ui.Checkpointobj.transform.position.z - 1.5f);
 		Assert.Equal("YOU WON!", Shown("Multiplayertext"));
