@@ -124,7 +124,6 @@ public class ModeJobs : Play
 		Do("wait 1");
 		Assert.True(first.speed < speed - 5);
 		first.Boostercount = 50;
-		Do("wait 1.1");
 		first.Enablebooster();
 		Do("wait 0.5");
 		Assert.True(first.IsBooster && first.Boostercount < 50);
