@@ -297,7 +297,7 @@ public class AIvehilcecontrol : MonoBehaviour {
 
 					if (!Boosters [i].activeSelf) {
 						Boosters [i].transform.position = Boosterpos;
-						Boosters [i].transform.gameObject.SetActive (true);
+						Boosters [i].SetActive (true);
 						break;
 					}
 

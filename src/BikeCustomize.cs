@@ -134,10 +134,10 @@ public class BikeCustomize : MonoBehaviour
 			initialNitroVal = PlayerPrefs.GetFloat (bikeNitroVal + bikeIndex);
 		}
 		//set ui values
-		speedValTxt.text = string.Empty + (PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex));
-		handlingValTxt.text = string.Empty + (PlayerPrefs.GetFloat (bikeHandlingVal + bikeIndex));
-		brakeValTxt.text = string.Empty + (PlayerPrefs.GetFloat (bikeBrakeVal + bikeIndex));
-		nitroValueTxt.text = string.Empty + (PlayerPrefs.GetFloat (bikeNitroVal + bikeIndex));
+		speedValTxt.text = string.Empty + PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex);
+		handlingValTxt.text = string.Empty + PlayerPrefs.GetFloat (bikeHandlingVal + bikeIndex);
+		brakeValTxt.text = string.Empty + PlayerPrefs.GetFloat (bikeBrakeVal + bikeIndex);
+		nitroValueTxt.text = string.Empty + PlayerPrefs.GetFloat (bikeNitroVal + bikeIndex);
 		//when objects loads up we need to check if specifications are at max so we can disable buying the specifications more and not use more dias //basicaly to avoid misscalculations and null errors
 		if (PlayerPrefs.GetFloat (bikeSpeedVal + bikeIndex) == totalSpeedVal) {
 			UpgSpeed_BuyBtn.gameObject.SetActive (false);
@@ -200,7 +200,7 @@ public class BikeCustomize : MonoBehaviour
     public void UpgradeBikeSpeed()
     {
 		initialSpeedVal = initialSpeedVal + speedIncreaseRate;
-		speedValTxt.text = string.Empty + (initialSpeedVal);
+		speedValTxt.text = string.Empty + initialSpeedVal;
 	    PlayerPrefs.SetFloat(bikeSpeedVal +bikeIndex, initialSpeedVal);
 		PlayerPrefs.SetInt (bikeSpeedSpecsChanged + bikeIndex, 1);
 		UpgSpeed_ProgreesBar ();
@@ -214,7 +214,7 @@ public class BikeCustomize : MonoBehaviour
     public void UpgradeBikeHandling()
     {
 		initialHandlingVal = initialHandlingVal + handlingIncreaseRate;
-		handlingValTxt.text = string.Empty + (initialHandlingVal);
+		handlingValTxt.text = string.Empty + initialHandlingVal;
 		PlayerPrefs.SetFloat (bikeHandlingVal + bikeIndex, initialHandlingVal);
 		PlayerPrefs.SetInt (bikeHandlingSpecsChanged + bikeIndex, 1);
 		UpgHandling_ProgressBar ();
@@ -228,7 +228,7 @@ public class BikeCustomize : MonoBehaviour
     public void UpgradeBikeBrake()
     {
 		initialBrakeVal = initialBrakeVal + brakeIncreaseRate;
-		brakeValTxt.text = string.Empty + (initialBrakeVal);
+		brakeValTxt.text = string.Empty + initialBrakeVal;
 		PlayerPrefs.SetFloat (bikeBrakeVal + bikeIndex, initialBrakeVal);
 		PlayerPrefs.SetInt (bikeBrakeSpecsChanged + bikeIndex, 1);
 		upgBrake_ProgressBar ();
@@ -241,7 +241,7 @@ public class BikeCustomize : MonoBehaviour
     public void UpgradeBikeNitro()
     {
 		initialNitroVal = initialNitroVal + nitroIncreaseRate;
-		nitroValueTxt.text = string.Empty + (initialNitroVal);
+		nitroValueTxt.text = string.Empty + initialNitroVal;
 		PlayerPrefs.SetFloat (bikeNitroVal + bikeIndex, initialNitroVal);
 		PlayerPrefs.SetInt (bikeNitroSpecsChanged + bikeIndex, 1);
 		UpgNitro_ProgressBar ();

@@ -17,22 +17,22 @@ public class CreateAIplayer : MonoBehaviour
             // at random.
             if (Missionselectionpage.currentLvlNum == 0 && !Menupage.IsMultiplayer)
             {
-                GameObject Clone = Instantiate(Resources.Load("Sportbike" + (1) + "_AI") as GameObject, transform.position, Quaternion.identity);
-                Clone.name = "AIPlayer" + (1);
+                GameObject Clone = Instantiate(Resources.Load("Sportbike1_AI") as GameObject, transform.position, Quaternion.identity);
+                Clone.name = "AIPlayer1";
                 // AI prefabs may carry Gamecontrol; it is removed so the clone is not taken for
                 // the player.
                 if (Clone.GetComponent<Gamecontrol>()) Destroy(Clone.GetComponent<Gamecontrol>());
                 if (Clone.GetComponent<AIcontrol>()) AIcontrol.Obj = Clone.GetComponent<AIcontrol>();
-                Aiplayerobj = Clone.gameObject;
+                Aiplayerobj = Clone;
             }
             else
             {
                 randNum = Random.Range(1, 7);
-                GameObject Clone2 = Instantiate(Resources.Load("Sportbike" + (randNum) + "_AI") as GameObject, transform.position, Quaternion.identity);
-                Clone2.name = "AIPlayer" + (i);
+                GameObject Clone2 = Instantiate(Resources.Load("Sportbike" + randNum + "_AI") as GameObject, transform.position, Quaternion.identity);
+                Clone2.name = "AIPlayer" + i;
                 if (Clone2.GetComponent<Gamecontrol>()) Destroy(Clone2.GetComponent<Gamecontrol>());
                 if (Clone2.GetComponent<AIcontrol>()) AIcontrol.Obj = Clone2.GetComponent<AIcontrol>();
-                Aiplayerobj = Clone2.gameObject;
+                Aiplayerobj = Clone2;
             }
         }
         
@@ -41,8 +41,8 @@ public class CreateAIplayer : MonoBehaviour
     public void InstantiateAIVehicle()
     {
         // The upper bound is exclusive, so bike numbers run from 1 to 10.
-        GameObject Clone = Instantiate(Resources.Load("Sportbike" + (Random.Range(1, 11)) + "_AI") as GameObject, transform.position, Quaternion.identity);
-        Clone.name = "AIPlayer" + (i);
+        GameObject Clone = Instantiate(Resources.Load("Sportbike" + Random.Range(1, 11) + "_AI") as GameObject, transform.position, Quaternion.identity);
+        Clone.name = "AIPlayer" + i;
     }
 
 }

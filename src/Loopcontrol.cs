@@ -20,10 +20,10 @@ public class Loopcontrol : MonoBehaviour
 
     Vector2[] curvesList = new Vector2[]
     {
-        new Vector2(1f, 1f), new Vector2(0.8f, 0.9f), new Vector3(1.1f, 1f), new Vector3(1.05f, 1f),
-        new Vector3(-1f, -1f), new Vector2(1f, 0.2f), new Vector2(1f, 1f), new Vector3(-1.1f, 1f),
-        new Vector3(-1f, 1f), new Vector3(1.15f, 1f), new Vector3(-1.15f, 0.5f), new Vector3(1f, -1f),
-        new Vector3(-1f, -1f), new Vector3(1.05f, -0.2f), new Vector3(1f, -0.8f), new Vector3(1.2f, -1f)
+        new Vector2(1f, 1f), new Vector2(0.8f, 0.9f), new Vector2(1.1f, 1f), new Vector2(1.05f, 1f),
+        new Vector2(-1f, -1f), new Vector2(1f, 0.2f), new Vector2(1f, 1f), new Vector2(-1.1f, 1f),
+        new Vector2(-1f, 1f), new Vector2(1.15f, 1f), new Vector2(-1.15f, 0.5f), new Vector2(1f, -1f),
+        new Vector2(-1f, -1f), new Vector2(1.05f, -0.2f), new Vector2(1f, -0.8f), new Vector2(1.2f, -1f)
     };
 
     int randomCurve;

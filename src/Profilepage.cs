@@ -30,7 +30,7 @@ public class Profilepage : MonoBehaviour {
     public void Continuebuttonclicked() {
         // Names need at least four characters.
         if (_Inputfieldref.text.Length > 3) {
-            PlayerPrefs.SetString(Upgradepage.Username, _Inputfieldref.text.ToString());
+            PlayerPrefs.SetString(Upgradepage.Username, _Inputfieldref.text);
             gameObject.SetActive(false);
         } else {
             Validationtext.gameObject.SetActive(true);

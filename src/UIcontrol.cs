@@ -748,7 +748,7 @@ public class UIcontrol : MonoBehaviour {
 		Ingamecontrols.SetActive(false);
 		Levelcompleteset.SetActive(true);
 		Collectedcoins.text = Gamecontrol.Collectedcoins.ToString();
-		Travelleddistance.text = (Mathf.CeilToInt(Gamecontrol.Travelleddistance)).ToString();
+		Travelleddistance.text = Mathf.CeilToInt(Gamecontrol.Travelleddistance).ToString();
 
 		if(Missiontype==2)
 		{
